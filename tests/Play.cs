@@ -32,4 +32,8 @@ public abstract class Play
     protected static GameObject[] All(string name) => Engine.Objects.Where(g => g.name == name && g.activeInHierarchy).ToArray();
 
     protected static float X(string name) => Find(name).transform.position.x;
+
+    protected static PlayerControllerScript Dragon => Find("Dragon").GetComponent<PlayerControllerScript>();
+
+    protected static bool Gone(GameObject g) => !Engine.Objects.Contains(g);
 }
