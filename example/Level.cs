@@ -153,14 +153,11 @@ public static class Level
         drop.AddComponent<Rigidbody2D>();
         drop.AddComponent<AttackFlyingScript>().Attack = enemyAttack;
         var flyer = Enemy<EnemyFlyingScript>("EnemyFlyingSoldier", "Enemy", 2, Prefab(drop));
-        var fly = flyer.GetComponent<EnemyFlyingScript>();
-        fly.MoveSpeed = 4;
-        fly.DownSpeed = 2;
-        fly.RotateSpeed = 2;
+        flyer.GetComponent<EnemyFlyingScript>().MoveSpeed = 4;
         // Heights for the flyers.
-        var flying = Spawner("FlyingSpawner", -20, 17, flyer, 2, 4, 8);
-        flying.SpawnAreaMin = 14;
-        flying.SpawnAreaMax = 20;
+        var flying = Spawner("FlyingSpawner", -20, 31, flyer, 2, 4, 8);
+        flying.SpawnAreaMin = 28;
+        flying.SpawnAreaMax = 34;
         Bursts(flying);
 
         var buffArea = Make("BuffArea", 0, 0, "EnemyBuff", sprite: "BuffArea");
