@@ -69,12 +69,13 @@ public static class Commands
         Engine.Events.Clear();
     }
 
-    // What shows of an object: position, sprite and alpha, text, slider value, fill, animator
+    // What shows of an object: position, turn, sprite and alpha, text, slider value, fill, animator
     // flags, particles and music.
     static string Look(GameObject g)
     {
         var p = g.transform.position;
         var shown = $"{g.name} ({p.x:0.##}, {p.y:0.##})";
+        if (g.transform.rotation.eulerAngles.z != 0) shown += $" turned {g.transform.rotation.eulerAngles.z:0}";
         if (g.GetComponent<SpriteRenderer>() is SpriteRenderer r && r.enabled) shown += $" sprite {r.sprite?.name} alpha {r.color.a:0.##}";
         if (g.GetComponent<Text>() is Text t) shown += $" text \"{t.text}\" size {t.fontSize} alpha {t.canvasRenderer.GetAlpha():0.##}";
         if (g.GetComponent<Image>() is Image i) shown += $" fill {i.fillAmount:0.##} alpha {i.canvasRenderer.GetAlpha():0.##}";
