@@ -29,16 +29,13 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
 
         /// <summary>
-        /// Goes into the scene at once. A RectTransform among the types becomes its transform.
+        /// Goes into the scene at once. Of the types, only RectTransform is taken: it becomes the
+        /// transform, as on a UI object.
         /// </summary>
         public GameObject(string name, params Type[] types)
         {
             this.name = name;
             Attach(types.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform());
-            foreach (var type in types.Where(t => !typeof(Transform).IsAssignableFrom(t)))
-            {
-                Attach((Component)Activator.CreateInstance(type));
-            }
             Engine.scene.Add(this);
         }
 
