@@ -34,12 +34,13 @@ public class CooldownScipt : MonoBehaviour
 
     }
 
-    private void FixedUpdate()
+    private void LateUpdate()
     {
-        // A click restarts the basic attack timer only after its cooldown has fully elapsed.
+        // A click restarts the basic attack timer only after its cooldown has fully elapsed, and
+        // not while paused, when the click fires nothing.
         if (Input.GetMouseButtonDown(0))
         {
-            if (skills[0].currentCoolDown >= skills[0].cooldown) //for basic attack
+            if (skills[0].currentCoolDown >= skills[0].cooldown && Time.timeScale > 0) //for basic attack
             {
                 skills[0].currentCoolDown = 0;
             }

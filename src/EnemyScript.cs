@@ -66,6 +66,7 @@ public class EnemyScript : MonoBehaviour
         if (collision.gameObject.tag == ("Barrier"))
         {
             BarrierInRange = true;
+            BarrierExist = collision.gameObject;
         }
     }
 
@@ -158,7 +159,7 @@ public class EnemyScript : MonoBehaviour
             // Turning off the collider stops further hits and contacts while the death animation
             // plays.
             gameObject.GetComponent<BoxCollider2D>().enabled = false;
-            Destroy(this);
+            Destroy(this, 1.5f);
             switch (Deathmode)
             {
                 case "Fire":
@@ -181,9 +182,8 @@ public class EnemyScript : MonoBehaviour
             gameObject.GetComponent<SpriteRenderer>().color = tmp;
             CancelInvoke();
         }
-        // A destroyed barrier sends no collision exit, so the flag is cleared here once no object
-        // tagged Barrier remains.
-        BarrierExist = GameObject.FindGameObjectWithTag("Barrier");
+        // A destroyed barrier sends no collision exit, so the flag is cleared here once the barrier
+        // it touched is gone.
         if (BarrierExist == null)
         {
             BarrierInRange = false; 

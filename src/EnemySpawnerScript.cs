@@ -66,12 +66,13 @@ public class EnemySpawnerScript : MonoBehaviour
         SpecialSpawn = true;
         InvokeRepeating("SpecialSpawnFunction", SpecialSpawnWait, SpecialSpawnDelay);
         // This is the burst length. For example, a wait of 2, a delay of 1 and a number of 3 give
-        // 5 s, which covers the calls at 2, 3 and 4 s before CancelInvoke.
+        // 5 s, which covers the calls at 2, 3 and 4 s. CancelInvoke comes half a delay early, so
+        // the call due at 5 s cannot slip in, and the cooldown makes up that half delay.
         SpecialSpawnTime = SpecialSpawnWait + SpecialSpawnDelay * SpecialSpawnNumber;
-        yield return new WaitForSeconds(SpecialSpawnTime);
+        yield return new WaitForSeconds(SpecialSpawnTime - SpecialSpawnDelay / 2f);
         CancelInvoke();
         // During the cooldown SpecialSpawn stays true, so Update does not start another burst.
-        yield return new WaitForSeconds(SpecialSpawnCooldown);
+        yield return new WaitForSeconds(SpecialSpawnCooldown + SpecialSpawnDelay / 2f);
         SpecialSpawn = false;
     }
 

@@ -143,7 +143,7 @@ public class PlayerControllerScript : MonoBehaviour
         }
 
         //fire spell update function
-        if (Input.GetMouseButtonDown(0) && Time.time > nextFire && StormCloud == null)
+        if (Input.GetMouseButtonDown(0) && Time.time > nextFire && StormCloud == null && Time.timeScale > 0)
         {
             ElementType = "Fire";
             nextFire = Time.time + fireRate;

@@ -18,7 +18,7 @@ public class PoisonGasLingerScript : AttackScript
     public override void Start()
     {
         // The cloud is removed after 4 seconds regardless of how far it has faded.
-        InvokeRepeating("SelfDestroy", 4f, 0);
+        Invoke("SelfDestroy", 4f);
         StartMovement();
         StartCoroutine(FadeOut());
     }

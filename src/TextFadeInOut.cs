@@ -27,6 +27,7 @@ public class TextFadeInOut : MonoBehaviour
     public void FadeInImage()
     {
         abilityText.gameObject.SetActive(true);
+        abilityText.CrossFadeAlpha(1f, FadeInDuration, false);
         // Invoke uses scaled time, so the fade out waits while the game is paused.
         Invoke("FadeOutImage", 0.5f);
     }

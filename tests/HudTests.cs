@@ -86,6 +86,10 @@ public class HudTests : Play
         var turn = glow.rotation.eulerAngles.z;
         Do("wait 1");
         Assert.Equal(turn + 50, glow.rotation.eulerAngles.z, 1);
+
+        // The hint shows again after it has faded out.
+        Do("press P", "wait 0.1", "release P");
+        Assert.Equal(1, Alpha("HintText"));
     }
 
     [Fact]

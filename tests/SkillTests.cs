@@ -52,7 +52,9 @@ public class SkillTests : Play
         Assert.Contains("sound Ice", heard);
         Assert.Single(All("Icicle(Clone)"));
 
-        Do("wait 1.5");
+        // A second barrier, on the right, while the first icicle still falls.
+        Do(Aim(14), "wait 0.7", "press W", "wait 0.04", "release W");
+        Do("wait 1.6");
         var barrier = Find("Barrier(Clone)");
         var stage = Find("BarrierSprite").GetComponent<SpriteRenderer>();
         Assert.Empty(All("Icicle(Clone)"));
@@ -73,6 +75,7 @@ public class SkillTests : Play
 
         Do("wait 5");
         Assert.True(Gone(barrier));
+        Assert.Single(All("Barrier(Clone)"));
         Assert.False(soldier.BarrierInRange);
         Assert.True(soldier.transform.position.x > stopped);
     }

@@ -21,6 +21,12 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0) => Engine.Destroy(obj, t);
 
         public static T FindObjectOfType<T>() where T : Object => Engine.Active().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+
+        // A destroyed object equals null, as in Unity.
+        public static bool operator ==(Object a, Object b) => a is null || a.destroyed ? b is null || b.destroyed : ReferenceEquals(a, b);
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public override bool Equals(object other) => base.Equals(other);
+        public override int GetHashCode() => base.GetHashCode();
     }
 
     public sealed class GameObject : Object
