@@ -210,7 +210,7 @@ public class PlayerControllerScript : MonoBehaviour
             }
             else
             {
-                poisonGasCharge = 100f;
+                poisonGasCharge = poisonGasMax;
             }
         }
 
