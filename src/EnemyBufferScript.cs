@@ -32,9 +32,9 @@ public class EnemyBufferScript : EnemyScript
     {
        // The buff area spawns on the enemy and is parented to it so it moves with it.
        Vector3 offsetPosition = new Vector3(transform.position.x, transform.position.y, 0.0f);
-        GameObject gameObject = Instantiate(Attack, offsetPosition, Quaternion.identity);
-        gameObject.transform.parent = this.gameObject.transform;
-        BuffArea = gameObject;
+        GameObject buffArea = Instantiate(Attack, offsetPosition, Quaternion.identity);
+        buffArea.transform.parent = this.gameObject.transform;
+        BuffArea = buffArea;
     }
 
     // Update is called once per frame
